@@ -1,0 +1,49 @@
+using GoogleMobileAds.Api;
+using System.Collections;
+using System;
+using UnityEngine;
+
+public class InstertitialReklam : MonoBehaviour
+{
+
+    InterstitialAd InstertitialReklamObjesi;
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+        InstertitialAdversitingLoad(null, null);
+    }
+
+    public IEnumerator InstertitialReklamiGoster()
+    {
+
+        // Checks once per frame until the ad is loaded.
+        while (!InstertitialReklamObjesi.IsLoaded())
+        {
+            yield return null;
+        }
+
+        InstertitialReklamObjesi.Show();
+    }
+
+    public void InstertitialAdversitingLoad(object sender, System.EventArgs args)
+    {
+        // Null only on the first call; later calls free the closed ad first.
+        if (InstertitialReklamObjesi != null)
+        {
+            InstertitialReklamObjesi.Destroy();
+        }
+        InstertitialReklamObjesi = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
+        // Closing the ad calls this method again, so a fresh ad replaces it.
+        InstertitialReklamObjesi.AdClosed += new EventHandler<System.EventArgs>(InstertitialAdversitingLoad);
+
+        AdRequest InstertitialReklamAdRequest = new AdRequest.Builder()
+            .AddTestDevice("SIMULATOR")
+            .AddTestDevice("YOUR_TEST_DEVICE_ID")
+            .Build();
+
+        InstertitialReklamObjesi.LoadAd(InstertitialReklamAdRequest);
+    }
+}
