@@ -15,11 +15,11 @@ public class ScoreManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Adding 0 only loads the saved totals into the fields and labels; TotalScore goes last so
-        // its colour sees both game counts.
+        // Adding 0 only loads the saved totals into the fields and labels; losses go before wins
+        // and TotalScore last, so each colour sees the game counts it compares.
         TotalPlaying = 0;
-        TotalSuccesGames = 0;
         TotalFailedGames = 0;
+        TotalSuccesGames = 0;
         TotalScore = 0;
 
     }

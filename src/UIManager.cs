@@ -230,7 +230,7 @@ public class UIManager : MonoBehaviour {
         Application.OpenURL("market://details?id=com.GARDERA.Root");
     }
 
-    void ShareApp() {
+    public void ShareApp() {
         GetComponent<AudioSource>().Play();
         StartCoroutine(ShareAndroidText());
     }
