@@ -34,6 +34,14 @@ public class JobTests
         return ui;
     }
 
+    static void SaveTotals(int plays, int score, int wins, int losses)
+    {
+        PlayerPrefs.SetInt("totalPlayingData", plays);
+        PlayerPrefs.SetInt("totalScoreData", score);
+        PlayerPrefs.SetInt("totalSuccessGamesData", wins);
+        PlayerPrefs.SetInt("totalFailedGamesData", losses);
+    }
+
     static Text Label(GameObject panel, int child)
     {
         return panel.transform.GetChild(child).GetComponent<Text>();
@@ -169,10 +177,7 @@ public class JobTests
     [Fact]
     public void StatisticsShowSavedTotalsAndHideBanner()
     {
-        PlayerPrefs.SetInt("totalPlayingData", 4);
-        PlayerPrefs.SetInt("totalScoreData", 9);
-        PlayerPrefs.SetInt("totalSuccessGamesData", 3);
-        PlayerPrefs.SetInt("totalFailedGamesData", 1);
+        SaveTotals(4, 9, 3, 1);
         Load().ScorePanel();
         Engine.Frame();
         Assert.Contains("banner hidden", output.ToString());
@@ -194,9 +199,7 @@ public class JobTests
     public void ScoreColourRanks(int plays, int wins, int losses, int playRank, int scoreRank, int winRank)
     {
         Color32[] ranks = { black, blue, orange, green };
-        PlayerPrefs.SetInt("totalPlayingData", plays);
-        PlayerPrefs.SetInt("totalSuccessGamesData", wins);
-        PlayerPrefs.SetInt("totalFailedGamesData", losses);
+        SaveTotals(plays, 0, wins, losses);
         Load().ScorePanel();
         Engine.Frame();
         Assert.Equal(ranks[playRank], Label(ui.scorePanel, 0).color);
@@ -210,10 +213,7 @@ public class JobTests
         PlayerPrefs.SetInt("lwlData", 5);
         PlayerPrefs.SetInt("prefabCountData", 1);
         PlayerPrefs.SetInt("lwlCountData", 3);
-        PlayerPrefs.SetInt("totalPlayingData", 4);
-        PlayerPrefs.SetInt("totalScoreData", 9);
-        PlayerPrefs.SetInt("totalSuccessGamesData", 3);
-        PlayerPrefs.SetInt("totalFailedGamesData", 1);
+        SaveTotals(4, 9, 3, 1);
         Play();
         Root.globalSpeed = 0;
         ui.Reset();

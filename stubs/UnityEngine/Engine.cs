@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -82,7 +83,7 @@ namespace UnityEngine
         {
             if (!transform.gameObject.activeSelf)
                 return;
-            behaviours.AddRange(transform.gameObject.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+            behaviours.AddRange(transform.gameObject.components.OfType<MonoBehaviour>());
             for (int i = 0; i < transform.childCount; i++)
                 Collect(transform.GetChild(i), behaviours);
         }
