@@ -7,6 +7,7 @@ public class InstertitialReklam : MonoBehaviour
 {
 
     InterstitialAd InstertitialReklamObjesi;
+    bool reklamBekleniyor;
 
 
     // Use this for initialization
@@ -19,11 +20,16 @@ public class InstertitialReklam : MonoBehaviour
     public IEnumerator InstertitialReklamiGoster()
     {
 
-        // Checks once per frame until the ad is loaded.
+        // Checks once per frame until the ad is loaded; a press while one check waits adds no
+        // second one.
+        if (reklamBekleniyor)
+            yield break;
+        reklamBekleniyor = true;
         while (!InstertitialReklamObjesi.IsLoaded())
         {
             yield return null;
         }
+        reklamBekleniyor = false;
 
         InstertitialReklamObjesi.Show();
     }

@@ -52,7 +52,7 @@ public class ScoreManager : MonoBehaviour
 
         }
     }
-    public short TotalScore
+    public int TotalScore
     {
         set
         {

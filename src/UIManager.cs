@@ -83,7 +83,7 @@ public class UIManager : MonoBehaviour {
         GetComponent<AudioSource>().Play();
 
         short totalPlaying = (short)PlayerPrefs.GetInt("totalPlayingData");
-        short totalScore = (short)PlayerPrefs.GetInt("totalScoreData");
+        int totalScore = PlayerPrefs.GetInt("totalScoreData");
         short totalSuccessGames = (short)PlayerPrefs.GetInt("totalSuccessGamesData");
         short totalFailedGames = (short)PlayerPrefs.GetInt("totalFailedGamesData");
         
@@ -210,7 +210,7 @@ public class UIManager : MonoBehaviour {
     }
 
     public void OpenQuitPanel() {
-        // Stops game time while the quit prompt is open; CancelQuitPanel restores it.
+        // Stops game time while the quit prompt is open; CancelQuitPanel restores it unless paused.
         Time.timeScale = 0;
         quitPanel.SetActive(true);
     }
@@ -221,7 +221,8 @@ public class UIManager : MonoBehaviour {
     }
 
     public void CancelQuitPanel() {
-        Time.timeScale = 1;
+        // Time stays stopped while the pause panel is still open behind the quit prompt.
+        Time.timeScale = pausePanel.activeSelf ? 0 : 1;
         quitPanel.SetActive(false);
     }
 

@@ -119,6 +119,9 @@ public class JobTests
         Assert.Equal(0, Time.timeScale);
         Assert.True(ui.pausePanel.activeSelf);
         Assert.False(Shown(ui.gamePanel, 2));
+        ui.OpenQuitPanel();
+        ui.CancelQuitPanel();
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]
@@ -213,7 +216,7 @@ public class JobTests
         PlayerPrefs.SetInt("lwlData", 5);
         PlayerPrefs.SetInt("prefabCountData", 1);
         PlayerPrefs.SetInt("lwlCountData", 3);
-        SaveTotals(4, 9, 3, 1);
+        SaveTotals(4, 40000, 3, 1);
         Play();
         Root.globalSpeed = 0;
         ui.Reset();
@@ -222,7 +225,7 @@ public class JobTests
         Assert.Equal("level 1", Label(ui.mainMenuPanel, 1).text);
         Assert.False(Shown(ui.gamePanel, 3));
         Assert.Equal("Level A", Level.gameObject.name);
-        Assert.Equal(new[] { 5, 9, 3, 1 }, new[] { PlayerPrefs.GetInt("totalPlayingData"), PlayerPrefs.GetInt("totalScoreData"),
+        Assert.Equal(new[] { 5, 40000, 3, 1 }, new[] { PlayerPrefs.GetInt("totalPlayingData"), PlayerPrefs.GetInt("totalScoreData"),
             PlayerPrefs.GetInt("totalSuccessGamesData"), PlayerPrefs.GetInt("totalFailedGamesData") });
     }
 
