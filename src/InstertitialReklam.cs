@@ -34,7 +34,7 @@ public class InstertitialReklam : MonoBehaviour
         InstertitialReklamObjesi.Show();
     }
 
-    public void InstertitialAdversitingLoad(object sender, System.EventArgs args)
+    public void InstertitialAdversitingLoad(object sender, EventArgs args)
     {
         // Null only on the first call; later calls free the closed ad first.
         if (InstertitialReklamObjesi != null)
@@ -43,7 +43,7 @@ public class InstertitialReklam : MonoBehaviour
         }
         InstertitialReklamObjesi = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
         // Closing the ad calls this method again, so a fresh ad replaces it.
-        InstertitialReklamObjesi.AdClosed += new EventHandler<System.EventArgs>(InstertitialAdversitingLoad);
+        InstertitialReklamObjesi.AdClosed += InstertitialAdversitingLoad;
 
         AdRequest InstertitialReklamAdRequest = new AdRequest.Builder()
             .AddTestDevice("SIMULATOR")

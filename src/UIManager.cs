@@ -53,7 +53,7 @@ public class UIManager : MonoBehaviour {
     public void StartGame() {
         GetComponent<AudioSource>().Play();
         if (gameManager.gameObject.transform.childCount >= 1) {
-            Transform transformGM = gameManager.gameObject.transform.GetChild(0).transform;
+            Transform transformGM = gameManager.gameObject.transform.GetChild(0);
             // The score-rank coroutine runs only when the current level allows moving on and its
             // last child has no Root component.
             if (transformGM.GetComponent<Controllers>().nextLevelPermission) {
@@ -173,8 +173,8 @@ public class UIManager : MonoBehaviour {
         GetComponent<AudioSource>().Play();
         StartCoroutine(gameObject.GetComponent<InstertitialReklam>().InstertitialReklamiGoster());
         if (gameManager.gameObject.transform.childCount >= 1) {
-            Transform transform = gameManager.gameObject.transform.GetChild(0).transform;
-            if (transform.GetChild(transform.childCount - 1).GetComponent<Root>() != null)
+            Transform transformGM = gameManager.gameObject.transform.GetChild(0);
+            if (transformGM.GetChild(transformGM.childCount - 1).GetComponent<Root>() != null)
             {
                 Debug.Log("Prefabın son child componenti var");
             }

@@ -5,15 +5,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job, then the rules they rest on, through the scene that example/ builds.
-public class JobTests
+// One test a feature, then the rules they rest on, through the scene that example/ builds.
+public class GameTests
 {
     static readonly Color32 black = new Color32(0, 0, 0, 255), blue = new Color32(0, 0, 100, 255),
         orange = new Color32(255, 150, 0, 255), green = new Color32(0, 150, 0, 255);
     readonly StringWriter output = new StringWriter();
     UIManager ui;
 
-    public JobTests()
+    public GameTests()
     {
         System.Console.SetOut(output);
         Engine.Reset();
